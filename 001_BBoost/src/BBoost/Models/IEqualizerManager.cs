@@ -1,0 +1,18 @@
+namespace BBoost.Models
+{
+    /// <summary>
+    /// Interface to Equalizer Manager
+    /// </summary>
+    public interface IEqualizerManager
+    {
+        /// <summary>
+        /// Setter to all Sound intensity
+        /// </summary>
+        double? AllBandsValue { set; }
+
+        /// <summary>
+        /// Getter to get the current preset
+        /// </summary>
+        short? CurrentPresent { get; }
+    }
+}

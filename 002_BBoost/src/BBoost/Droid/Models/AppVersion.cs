@@ -1,0 +1,17 @@
+using BBoost.Models;
+using System;
+
+namespace BBoost.Droid.Models
+{
+    public class AppVersion : IVersion
+    {
+        /// <summary>
+        /// Static, so every instance shares one value. It is empty until set.
+        /// </summary>
+        static string sVersion = string.Empty;
+        public string Version {
+            get { return sVersion; }
+            set { sVersion = value; }
+        }
+    }
+}
