@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml.Diagnostics;
 namespace BBoost
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("HelpPage.xaml")]
     public partial class HelpPage : ContentPage
     {
         /// <summary>

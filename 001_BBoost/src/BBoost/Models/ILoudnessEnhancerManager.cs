@@ -14,5 +14,10 @@ namespace BBoost.Models
         /// Setter for the Gain in dB
         /// </summary>
         double? Gain { set; }
+
+        /// <summary>
+        /// Getter for the target gain in millibels
+        /// </summary>
+        double? AbsGain { get; }
     }
 }

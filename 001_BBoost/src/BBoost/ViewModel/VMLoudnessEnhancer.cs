@@ -35,6 +35,7 @@ namespace BBoost.ViewModel
                 }
             }
         }
+        public double? AbsGain => loudnessEnhancerManager?.AbsGain;
         public VMLoudnessEnhancer()
         {
             loudnessEnhancerManager = DependencyService.Get<ILoudnessEnhancerManager>(DependencyFetchTarget.GlobalInstance);
