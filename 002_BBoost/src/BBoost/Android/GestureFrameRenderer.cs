@@ -7,6 +7,7 @@ using Xamarin.Forms.Platform.Android;
 using Application = Android.App.Application;
 using View = Xamarin.Forms.View;
 
+[assembly: ExportRenderer(typeof(GestureFrame), typeof(BBoost.Android.GestureFrameRenderer))]
 namespace BBoost.Android
 {
 	/// <summary>

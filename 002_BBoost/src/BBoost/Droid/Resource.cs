@@ -4,6 +4,43 @@ namespace BBoost.Droid {
 	
 	
 	public partial class Resource {
+		public partial class Drawable {
+			
+			// aapt resource value: 0x7f080000
+			public const int Btn1 = 2131230720;
+			
+			// aapt resource value: 0x7f080001
+			public const int ic_help_outline_light_blue_500_48dp = 2131230721;
+			
+			// aapt resource value: 0x7f080002
+			public const int ic_notifications_active_black_24dp = 2131230722;
+			
+			// aapt resource value: 0x7f080003
+			public const int ic_notifications_black_24dp = 2131230723;
+			
+			// aapt resource value: 0x7f080004
+			public const int ic_notifications_paused_black_24dp = 2131230724;
+			
+			// aapt resource value: 0x7f080005
+			public const int ico_stextk = 2131230725;
+			
+			// aapt resource value: 0x7f080006
+			public const int icon350 = 2131230726;
+			
+			// aapt resource value: 0x7f080007
+			public const int issue = 2131230727;
+			
+			// aapt resource value: 0x7f080008
+			public const int sl_2 = 2131230728;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
 		public partial class Styleable {
 			
 			/// <summary>
@@ -11,6 +48,22 @@ namespace BBoost.Droid {
 			/// groups constants.
 			/// </summary>
 			private Styleable() {
+			}
+		}
+		
+		public partial class Style {
+			
+			// aapt resource value: 0x7f0f0000
+			public const int MainTheme = 2131689472;
+			
+			// aapt resource value: 0x7f0f0001
+			public const int splashscreen = 2131689473;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
 			}
 		}
 		

@@ -1,6 +1,7 @@
 using BBoost.Models;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.AppVersion))]
 namespace BBoost.Droid.Models
 {
     public class AppVersion : IVersion

@@ -2,6 +2,7 @@ using Android.Media;
 using BBoost.Droid.Utilities;
 using BBoost.Models;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.AutioManagerDroid))]
 namespace BBoost.Droid.Models
 {
 	public class AutioManagerDroid : IAudioManager

@@ -2,6 +2,7 @@ using BBoost.Models;
 using BBoost.Droid.Utilities;
 using Microsoft.AppCenter.Crashes;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.BassBoostDroid))]
 namespace BBoost.Droid.Models
 {
     public class BassBoostDroid : IBassBoostManager

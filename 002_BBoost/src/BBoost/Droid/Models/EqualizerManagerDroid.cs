@@ -2,6 +2,7 @@ using System;
 using AudioApp.Utilities;
 using BBoost.Models;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.EqualizerManagerDroid))]
 namespace BBoost.Droid.Models
 {
     public class EqualizerManagerDroid : IEqualizerManager

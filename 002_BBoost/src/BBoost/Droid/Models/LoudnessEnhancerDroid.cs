@@ -1,6 +1,7 @@
 using BBoost.Models;
 using BBoost.Droid.Utilities;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.LoudnessEnhancerDroid))]
 namespace BBoost.Droid.Models
 {
     /// <summary>

@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Media;
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.PlayAlarmDroid))]
 namespace BBoost.Droid.Models
 {
     public class PlayAlarmDroid : BBoost.Models.IPlayAlarm
@@ -23,7 +24,7 @@ namespace BBoost.Droid.Models
             if (rt != null)
                 return; 
                 
-            Android.Net.Uri notification = RingtoneManager.GetDefaultUri(RingtoneType.Alarm);
+            global::Android.Net.Uri notification = RingtoneManager.GetDefaultUri(RingtoneType.Alarm);
             rt = RingtoneManager.GetRingtone(ApplicationContext, notification);
 
             rt.Play();

@@ -38,11 +38,11 @@ namespace BBoost.Droid.Notifications
 
                 switch (NotificationReceiver.BoostStatus)
                 {
-                    case BoostStatusEnum.SoundOFF:
+                    case BoostStatusEnum.SoundOff:
                         return SoundOFF;
-                    case BoostStatusEnum.SoundON_BoostOFF:
+                    case BoostStatusEnum.BoostOff:
                         return AIBOOST + " " + BoostOFF;
-                    case BoostStatusEnum.SoundON_BoostON:
+                    case BoostStatusEnum.BoostOn:
                     default:
                         return AIBOOST + " " + BoostON;
                 }

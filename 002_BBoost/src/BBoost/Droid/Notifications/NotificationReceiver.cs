@@ -17,7 +17,7 @@ namespace BBoost.Droid.Notifications
         /// The status is process-wide and starts as SoundOFF. It returns to SoundOFF whenever the
         /// process restarts.
         /// </summary>
-        public static BoostStatusEnum BoostStatus = BoostStatusEnum.SoundOFF;
+        public static BoostStatusEnum BoostStatus = BoostStatusEnum.SoundOff;
 
         public override void OnReceive(Context context, Intent intent)
         {
@@ -27,15 +27,15 @@ namespace BBoost.Droid.Notifications
                 String action = intent.Action;
                 if (action == NotificationManagement.SoundOFF)
                 {
-                    BoostStatus = BoostStatusEnum.SoundOFF;
+                    BoostStatus = BoostStatusEnum.SoundOff;
                 }
                 else if (action == NotificationManagement.BoostOFF)
                 {
-                    BoostStatus = BoostStatusEnum.SoundON_BoostOFF;
+                    BoostStatus = BoostStatusEnum.BoostOff;
                 }
                 else if (action == NotificationManagement.BoostON)
                 {
-                    BoostStatus = BoostStatusEnum.SoundON_BoostON;
+                    BoostStatus = BoostStatusEnum.BoostOn;
                 }
                 // Called even for an unknown action, passing the unchanged status.
                 VMMainPage.SetActionVol(BoostStatus);

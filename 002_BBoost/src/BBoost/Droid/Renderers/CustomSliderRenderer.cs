@@ -6,6 +6,7 @@ using Android.Graphics.Drawables;
 using Xamarin.Essentials;
 using AndroidX.Core.Content;
 
+[assembly: ExportRenderer(typeof(BBoost.Views.CustomSlider), typeof(BBoost.Droid.Renderers.CustomSliderRenderer))]
 namespace BBoost.Droid.Renderers
 {
 

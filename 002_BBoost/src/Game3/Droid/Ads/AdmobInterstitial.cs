@@ -2,6 +2,7 @@ using System;
 using Android.App;
 using Android.Gms.Ads;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Game3.Droid.Ads.AdmobInterstitial))]
 namespace Game3.Droid.Ads
 {
     public class AdmobInterstitial : IAdmobInterstitial
