@@ -59,7 +59,7 @@ namespace Xamarin.Forms.Platform.Android
     /// </summary>
     class Deserializer : IDeserializer
     {
-        static string File => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Forms.Context.PackageName, "PropertyStore.forms");
+        static string File => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), Forms.Context.PackageName, "PropertyStore.forms");
 
         public Task<IDictionary<string, object>> DeserializePropertiesAsync()
         {

@@ -29,7 +29,7 @@ namespace Microsoft.AppCenter
         /// <summary>
         /// The app's data folder on the phone, where the crash of a session waits for the next one.
         /// </summary>
-        internal static string CrashFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AppCenter", "last_crash.txt");
+        internal static string CrashFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AppCenter", "last_crash.txt");
 
         public static void Start(string appSecret, params Type[] services)
         {

@@ -55,7 +55,7 @@ namespace Phone
                     switch (element)
                     {
                         case Label label:
-                            text.AppendLine($"  label {name}\"{label.Text}\"");
+                            text.AppendLine($"  label {name}\"{label.Text?.Replace("\n", "\\n")}\"");
                             break;
                         case Slider slider:
                             var skin = activity.Platform.Renderers.FirstOrDefault(r => r.Element == slider) as SliderRenderer;
@@ -63,8 +63,8 @@ namespace Phone
                             text.AppendLine($"  slider {name}{slider.Value.ToString("0.###", CultureInfo.InvariantCulture)}{look}{state}");
                             break;
                         case CircleButton knob:
-                            double rotation = knob.FindByName<Image>("imgBtn").Rotation;
-                            text.AppendLine($"  knob {name}percent {((double)knob.GetValue(CircleButton.PercentProperty)).ToString("0.###", CultureInfo.InvariantCulture)} rotation {rotation.ToString("0.#", CultureInfo.InvariantCulture)}{state}");
+                            double rotation = knob.FindByName<Image>("imgBtn").Rotation, density = activity.Resources.DisplayMetrics.Density;
+                            text.AppendLine($"  knob {name}percent {knob.Percent.ToString("0.###", CultureInfo.InvariantCulture)} rotation {rotation.ToString("0.#", CultureInfo.InvariantCulture)} ({(int)(knob.Width * density)}x{(int)(knob.Height * density)} px){state}");
                             break;
                         case Image image:
                             text.AppendLine($"  image {name}{Load(image.Source)}{state}");

@@ -37,8 +37,8 @@ namespace BBoost.Tests
         }
 
         /// <summary>
-        /// The screen printed after the last gesture.
+        /// What was printed after the given gesture, counted from 1; 0 is the screen at launch.
         /// </summary>
-        public string LastScreen => Output.Substring(Output.LastIndexOf("screen: ", StringComparison.Ordinal));
+        public string After(int gesture) => Output.Split("\n> ")[gesture];
     }
 }

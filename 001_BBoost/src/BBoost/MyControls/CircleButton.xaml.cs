@@ -17,6 +17,7 @@ namespace BBoost.MyControls
         /// Percent binded property
         /// </summary>
         public static readonly BindableProperty PercentProperty = BindableProperty.Create("Percent", typeof(double), typeof(CircleButton), 0.0, BindingMode.OneWay, null, null, null);
+        public double Percent { get => (double)GetValue(PercentProperty); set => SetValue(PercentProperty, value); }
 
         #endregion
 

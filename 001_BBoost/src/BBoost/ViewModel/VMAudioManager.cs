@@ -51,12 +51,14 @@ namespace BBoost.ViewModel
                 {
                     if (manager != null)
                     {
-                        // A value is pushed to the platform only if it is not among the last two
-                        // values sent. This keeps repeated updates from reaching the device.
-                        if (!oldValuesComparer.Contains(value))
+                        // A value is pushed to the platform unless it is among the last two values
+                        // sent and the device still has it. This keeps repeated updates from
+                        // reaching the device, while a volume restored after a mute still does.
+                        if (!oldValuesComparer.Contains(value) || manager.Volume != value)
                         {
                             oldValuesComparer.Add(value);
                             manager.Volume = value;
+                            OnPropertyChanged();
                         }
                     }
                 }

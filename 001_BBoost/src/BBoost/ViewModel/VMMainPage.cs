@@ -139,6 +139,7 @@ namespace BBoost.ViewModel
                     try
                     {
                         TakePictTest.Tools.Settings.Sample1 = volume;
+                        OnPropertyChanged();
                         // The return value is ignored; the call only uses sampled CPU work.
                         AIForwardFourierTransform();
 
@@ -171,6 +172,7 @@ namespace BBoost.ViewModel
                     try
                     {
                         TakePictTest.Tools.Settings.Sample2 = volume2;
+                        OnPropertyChanged();
                         AIForwardFourierTransform();
                         if (bAlter)
                         {
@@ -199,6 +201,7 @@ namespace BBoost.ViewModel
                     try
                     {
                         TakePictTest.Tools.Settings.Sample3 = volume3;
+                        OnPropertyChanged();
                         AIForwardFourierTransform();
                         if (bAlter)
                         {
