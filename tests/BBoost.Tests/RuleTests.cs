@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using AudioApp.Utilities;
+using BBoost.Droid.Notifications;
 using BBoost.Droid.Utilities;
 using BBoost.ViewModel;
 using Xunit;
@@ -61,6 +62,17 @@ namespace BBoost.Tests
             }
 
             Assert.Equal(new[] { "volume panel: Ring 3/7", "volume panel: Ring 7/7" }, log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Where(l => l.Contains("Ring")));
+        }
+
+        [Fact]
+        public void An_unknown_notification_action_leaves_the_status_as_it_was()
+        {
+            var context = StandIn.Start();
+            NotificationReceiver.BoostStatus = BoostStatusEnum.BoostOff;
+
+            new NotificationReceiver().OnReceive(context, new global::Android.Content.Intent(context, typeof(NotificationReceiver)).SetAction("Louder"));
+
+            Assert.Equal(BoostStatusEnum.BoostOff, NotificationReceiver.BoostStatus);
         }
     }
 }

@@ -133,13 +133,12 @@ namespace BBoost.ViewModel
             get { return TakePictTest.Tools.Settings.Sample1; }
             set
             {
-                value = CheckValue(value);
+                TakePictTest.Tools.Settings.Sample1 = value = CheckValue(value);
                 if (SetProperty(ref volume, value))
                 {
                     try
                     {
                         TakePictTest.Tools.Settings.Sample1 = volume;
-                        OnPropertyChanged();
                         // The return value is ignored; the call only uses sampled CPU work.
                         AIForwardFourierTransform();
 
@@ -166,13 +165,12 @@ namespace BBoost.ViewModel
             get { return TakePictTest.Tools.Settings.Sample2; }
             set
             {
-                value = CheckValue(value);
+                TakePictTest.Tools.Settings.Sample2 = value = CheckValue(value);
                 if (SetProperty(ref volume2, value))
                 {
                     try
                     {
                         TakePictTest.Tools.Settings.Sample2 = volume2;
-                        OnPropertyChanged();
                         AIForwardFourierTransform();
                         if (bAlter)
                         {
@@ -195,13 +193,12 @@ namespace BBoost.ViewModel
             get { return TakePictTest.Tools.Settings.Sample3; }
             set
             {
-                value = CheckValue(value);
+                TakePictTest.Tools.Settings.Sample3 = value = CheckValue(value);
                 if (SetProperty(ref volume3, value))
                 {
                     try
                     {
                         TakePictTest.Tools.Settings.Sample3 = volume3;
-                        OnPropertyChanged();
                         AIForwardFourierTransform();
                         if (bAlter)
                         {
