@@ -22,6 +22,7 @@ namespace Android.OS
         public void Prepare()
         {
             thread = Thread.CurrentThread;
+            thread.Name = thread.Name ?? "main";
             SynchronizationContext.SetSynchronizationContext(new MainContext(this));
         }
 

@@ -1,0 +1,74 @@
+using System;
+using Android.OS;
+using BBoost.Droid.Models;
+using BBoost.Models;
+using CrashAndAnalyticsTestApp.Droid.Utilities;
+using Xunit;
+
+namespace BBoost.Tests
+{
+    [Collection("stand-in")]
+    public class BackgroundTests
+    {
+        [Fact]
+        public void A_crash_is_logged_with_its_stack_trace_thread_and_time_at_the_next_start_only()
+        {
+            var crashed = Phone.Run("slide slAI2 x");
+            Assert.DoesNotContain("Determining whether to process error report", crashed.Log);
+
+            string log = Phone.Run("", crashed.DataFolder).Log;
+            int asked = log.IndexOf("Info BBoost: Determining whether to process error report");
+            int trace = log.IndexOf("Info BBoost: System.FormatException");
+            Assert.True(asked >= 0 && trace > asked, log);
+            Assert.Contains("Info androidDetails: main", log);
+            Assert.Contains("Info appErrorTimes: ", log);
+            Assert.DoesNotContain("FormatException", Phone.Run("", crashed.DataFolder).Log);
+        }
+
+        [Fact]
+        public void Rewarded_video_shows_once_loaded_loads_another_after_close_and_fails_with_a_bad_unit()
+        {
+            var context = StandIn.Start();
+            Looper.MainLooper.Prepare();
+            var listener = new RewardedVideoAdListener(context);
+            int rewards = 0;
+            listener.RewardedEvent += (sender, e) => rewards++;
+            var manager = new RewardedVideoManager(context, "ca-app-pub-0000000000000000~0000000000", "ca-app-pub-0000000000000000/0000000000", listener);
+
+            manager.LoadAd();
+            Assert.True(Wait(manager.ShowAdAsync()));
+            Looper.MainLooper.RunUntilIdle();
+            Assert.True(manager.ShowAd());
+            Looper.MainLooper.RunUntilIdle();
+            Assert.Equal(2, rewards);
+
+            var failing = new RewardedVideoManager(context, "ca-app-pub-0000000000000000~0000000000", "unit", new RewardedVideoAdListener(context));
+            failing.LoadAd();
+            Assert.False(Wait(failing.ShowAdAsync()));
+
+            Assert.Throws<ArgumentException>(() => new RewardedVideoManager(context, "app", " ", listener));
+            Assert.Throws<ArgumentException>(() => new RewardedVideoManager(context, "", "unit", listener));
+        }
+
+        [Fact]
+        public void Virtualizer_sets_and_reads_back_its_mode_and_strength()
+        {
+            var virtualizer = new VirtualizerDroid();
+
+            virtualizer.VMode = VirtualizationMode.Binaural;
+            virtualizer.StrengthPercent = 0.25;
+
+            Assert.Equal(VirtualizationMode.Binaural, new VirtualizerDroid().VMode);
+            Assert.Equal(0.25, new VirtualizerDroid().StrengthPercent);
+        }
+
+        static bool Wait(System.Threading.Tasks.Task<bool> task)
+        {
+            while (!task.IsCompleted)
+            {
+                Looper.MainLooper.RunUntilIdle();
+            }
+            return task.Result;
+        }
+    }
+}
