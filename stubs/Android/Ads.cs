@@ -127,8 +127,6 @@ namespace Android.Gms.Ads
 
     class RewardItem : Java.Lang.Object, IRewardItem
     {
-        public string Type => "coins";
-        public int Amount => 1;
     }
 }
 
@@ -136,8 +134,6 @@ namespace Android.Gms.Ads.Reward
 {
     public interface IRewardItem
     {
-        string Type { get; }
-        int Amount { get; }
     }
 
     public interface IRewardedVideoAdListener

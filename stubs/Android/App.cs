@@ -35,11 +35,11 @@ namespace Android.App
     {
         public bool IsFinishing { get; private set; }
 
-        public int ThemeId { get; private set; }
-
+        /// <summary>
+        /// The phone draws no window, so a theme changes nothing that it shows.
+        /// </summary>
         public virtual void SetTheme(int resId)
         {
-            ThemeId = resId;
         }
 
         public void Finish()

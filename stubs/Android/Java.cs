@@ -18,13 +18,6 @@ namespace Java.Lang
 
     public class Class : Object
     {
-        public Type Type { get; }
-
-        Class(Type type)
-        {
-            Type = type;
-        }
-
-        public static Class FromType(Type type) => new Class(type);
+        public static Class FromType(Type type) => new Class();
     }
 }

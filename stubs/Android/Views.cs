@@ -47,7 +47,6 @@ namespace Android.Views
                 Event = e;
             }
 
-            public bool Handled { get; set; } = true;
             public MotionEvent Event { get; }
         }
 
@@ -82,11 +81,9 @@ namespace Android.Views
             location[1] = top;
         }
 
-        public bool DispatchTouchEvent(MotionEvent e)
+        public void DispatchTouchEvent(MotionEvent e)
         {
-            var args = new TouchEventArgs(e);
-            Touch?.Invoke(this, args);
-            return Touch != null && args.Handled;
+            Touch?.Invoke(this, new TouchEventArgs(e));
         }
     }
 

@@ -30,7 +30,7 @@ namespace Phone
             activity.AttachBaseContext(context);
             activity.Create(null);
             activity.Resume();
-            Looper.MainLooper.RunUntilIdle();
+            Looper.MainLooper.RunUntilIdle(500);
             var screen = new Screen(activity);
             Console.WriteLine(screen.Print());
 
