@@ -406,7 +406,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             Page page = modalStack[modalStack.Count - 1];
             modalStack.RemoveAt(modalStack.Count - 1);
-            renderers.RemoveAll(r => r.Element == page || r.Element.Descendants().Contains(page));
+            renderers.RemoveAll(r => r.Element == page || page.Descendants().Contains(r.Element));
             page.SendDisappearing();
             TopPage.SendAppearing();
             return Task.FromResult(page);
