@@ -18,21 +18,17 @@ namespace Accord.Audio
         public byte[] RawData { get; }
         internal int Channels { get; }
         internal int Length { get; }
-        internal int SampleRate { get; }
-        internal SampleFormat SampleFormat { get; }
 
         public Signal(int channels, int length, int sampleRate, SampleFormat format)
-            : this(new byte[channels * length * 16], channels, length, sampleRate, format)
+            : this(new byte[channels * length * 16], channels, length)
         {
         }
 
-        protected Signal(byte[] rawData, int channels, int length, int sampleRate, SampleFormat format)
+        protected Signal(byte[] rawData, int channels, int length)
         {
             RawData = rawData;
             Channels = channels;
             Length = length;
-            SampleRate = sampleRate;
-            SampleFormat = format;
         }
 
         /// <summary>
@@ -53,14 +49,14 @@ namespace Accord.Audio
 
     public class ComplexSignal : Signal
     {
-        ComplexSignal(byte[] rawData, int channels, int length, int sampleRate)
-            : base(rawData, channels, length, sampleRate, SampleFormat.Format128BitComplex)
+        ComplexSignal(byte[] rawData, int channels, int length)
+            : base(rawData, channels, length)
         {
         }
 
         public static ComplexSignal FromSignal(Signal signal)
         {
-            return new ComplexSignal((byte[])signal.RawData.Clone(), signal.Channels, signal.Length, signal.SampleRate);
+            return new ComplexSignal((byte[])signal.RawData.Clone(), signal.Channels, signal.Length);
         }
 
         public void ForwardFourierTransform() => Transform(-1);

@@ -6,17 +6,15 @@ namespace Accord.Fuzzy
     {
         public enum EdgeType
         {
-            Left,
             Right,
         }
 
         /// <summary>
-        /// A right edge rises from 0 at m1 to 1 at m2 and stays at 1; a left edge falls from 1 at
-        /// m1 to 0 at m2.
+        /// A right edge rises from 0 at m1 to 1 at m2 and stays at 1, so m1 is its left limit.
         /// </summary>
         public TrapezoidalFunction(float m1, float m2, EdgeType edge)
         {
-            LeftLimit = edge == EdgeType.Right ? m1 : float.NegativeInfinity;
+            LeftLimit = m1;
         }
 
         public float LeftLimit { get; }

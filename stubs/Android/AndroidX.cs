@@ -26,8 +26,6 @@ namespace AndroidX.Core.App
             readonly string channelId;
             readonly List<Notification.Action> actions = new List<Notification.Action>();
             string title;
-            int smallIcon;
-            PendingIntent contentIntent;
 
             public Builder(Context context, string channelId)
             {
@@ -48,11 +46,7 @@ namespace AndroidX.Core.App
 
             public Builder SetAutoCancel(bool autoCancel) => this;
 
-            public Builder SetSmallIcon(int icon)
-            {
-                smallIcon = icon;
-                return this;
-            }
+            public Builder SetSmallIcon(int icon) => this;
 
             public Builder SetContentTitle(string title)
             {
@@ -60,11 +54,7 @@ namespace AndroidX.Core.App
                 return this;
             }
 
-            public Builder SetContentIntent(PendingIntent intent)
-            {
-                contentIntent = intent;
-                return this;
-            }
+            public Builder SetContentIntent(PendingIntent intent) => this;
 
             public Builder AddAction(int icon, string title, PendingIntent intent)
             {
@@ -74,7 +64,7 @@ namespace AndroidX.Core.App
 
             public Notification Build()
             {
-                return new Notification { ChannelId = channelId, ContentTitle = title, SmallIcon = smallIcon, ContentIntent = contentIntent, Actions = actions.ToArray() };
+                return new Notification { ChannelId = channelId, ContentTitle = title, Actions = actions.ToArray() };
             }
         }
     }

@@ -96,13 +96,9 @@ namespace Android.App
         public NotificationChannel(string id, string name, NotificationImportance importance)
         {
             Id = id;
-            Name = name;
-            Importance = importance;
         }
 
         public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
         public string Description { get; set; }
     }
 
@@ -110,20 +106,16 @@ namespace Android.App
     {
         public string ChannelId { get; internal set; }
         public string ContentTitle { get; internal set; }
-        public int SmallIcon { get; internal set; }
-        public PendingIntent ContentIntent { get; internal set; }
         public IReadOnlyList<Action> Actions { get; internal set; }
 
         public class Action : Java.Lang.Object
         {
             public Action(int icon, string title, PendingIntent intent)
             {
-                Icon = icon;
                 Title = title;
                 ActionIntent = intent;
             }
 
-            public int Icon { get; }
             public string Title { get; }
             public PendingIntent ActionIntent { get; }
         }
@@ -133,8 +125,6 @@ namespace Android.App
     {
         readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
         readonly SortedDictionary<int, Notification> posted = new SortedDictionary<int, Notification>();
-
-        public IReadOnlyDictionary<string, NotificationChannel> Channels => channels;
 
         /// <summary>
         /// The notifications on show, by id.

@@ -187,7 +187,7 @@ namespace Android.Content.Res
             {
                 if ((int)field.GetValue(null) == id)
                 {
-                    return new Android.Graphics.Drawables.Drawable(id, field.Name);
+                    return new Android.Graphics.Drawables.Drawable(field.Name);
                 }
             }
             throw new NotFoundException($"Resource ID #0x{id:x}");

@@ -25,12 +25,9 @@ namespace Android.Media
 {
     public enum Stream
     {
-        VoiceCall = 0,
-        System = 1,
         Ring = 2,
         Music = 3,
         Alarm = 4,
-        Notification = 5,
     }
 
     [Flags]
@@ -43,11 +40,11 @@ namespace Android.Media
     {
         readonly Dictionary<Stream, int> max = new Dictionary<Stream, int>
         {
-            [Stream.VoiceCall] = 5, [Stream.System] = 7, [Stream.Ring] = 7, [Stream.Music] = 15, [Stream.Alarm] = 7, [Stream.Notification] = 7,
+            [Stream.Ring] = 7, [Stream.Music] = 15, [Stream.Alarm] = 7,
         };
         readonly Dictionary<Stream, int> volume = new Dictionary<Stream, int>
         {
-            [Stream.VoiceCall] = 4, [Stream.System] = 5, [Stream.Ring] = 5, [Stream.Music] = 5, [Stream.Alarm] = 6, [Stream.Notification] = 5,
+            [Stream.Ring] = 5, [Stream.Music] = 5, [Stream.Alarm] = 6,
         };
 
         public int GetStreamMaxVolume(Stream streamType) => max[streamType];
@@ -73,8 +70,6 @@ namespace Android.Media
 
     public enum RingtoneType
     {
-        Ringtone = 1,
-        Notification = 2,
         Alarm = 4,
     }
 
@@ -112,7 +107,7 @@ namespace Android.Media
     {
         public static Net.Uri GetDefaultUri(RingtoneType type)
         {
-            return Net.Uri.Parse("content://settings/system/" + (type == RingtoneType.Alarm ? "alarm_alert" : type == RingtoneType.Notification ? "notification_sound" : "ringtone"));
+            return Net.Uri.Parse("content://settings/system/" + (type == RingtoneType.Alarm ? "alarm_alert" : "ringtone"));
         }
 
         public static Ringtone GetRingtone(Context context, Net.Uri uri) => new Ringtone(uri);
@@ -124,7 +119,6 @@ namespace Android.Media.Audiofx
     public enum AudioEffectStatus
     {
         Success = 0,
-        Error = -1,
     }
 
     public enum EqualizerParam

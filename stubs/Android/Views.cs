@@ -149,17 +149,18 @@ namespace Android.Graphics
 
     public class Bitmap : Java.Lang.Object
     {
-        internal Bitmap(Drawable source)
-        {
-            Source = source;
-        }
-
-        public Drawable Source { get; }
     }
 
     public static class BitmapFactory
     {
-        public static Bitmap DecodeResource(Resources res, int id) => new Bitmap(res.GetDrawable(id));
+        /// <summary>
+        /// An id that is not among the app's drawables is refused, as on the phone.
+        /// </summary>
+        public static Bitmap DecodeResource(Resources res, int id)
+        {
+            res.GetDrawable(id);
+            return new Bitmap();
+        }
     }
 }
 
@@ -167,13 +168,11 @@ namespace Android.Graphics.Drawables
 {
     public class Drawable : Java.Lang.Object
     {
-        public Drawable(int id, string name)
+        public Drawable(string name)
         {
-            Id = id;
             Name = name;
         }
 
-        public int Id { get; }
         public string Name { get; }
     }
 }
@@ -182,7 +181,6 @@ namespace Android.Util
 {
     public enum ComplexUnitType
     {
-        Px = 0,
         Dip = 1,
     }
 

@@ -17,7 +17,6 @@ namespace Microsoft.AppCenter
         Warn = 5,
         Error = 6,
         Assert = 7,
-        None = 99,
     }
 
     public static class AppCenter

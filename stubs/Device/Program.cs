@@ -1,6 +1,8 @@
 // The start: plays the phone's part. It gives the app its context from the head's manifest,
 // creates the launcher activity and runs its lifecycle and the main-thread queue, then reads the
 // user's gestures from standard input, one a line, and prints the screen and the device after each.
+// The gesture crash makes the app's process die of an unhandled exception on its main thread, as
+// Android's `am crash` does.
 // The device log goes to standard error. The end of input closes the activity.
 using System;
 using System.Globalization;
@@ -78,6 +80,9 @@ namespace Phone
                     var action = notifications.Posted.Values.SelectMany(n => n.Actions).FirstOrDefault(a => a.Title == rest);
                     action?.ActionIntent.Send();
                     return action == null ? $"no notification action {rest}" : null;
+                case "crash":
+                    Looper.MainLooper.Post(() => throw new Exception("shell-induced crash"));
+                    return null;
             }
             if (words.Length < 2 || page == null)
             {
@@ -101,14 +106,15 @@ namespace Phone
                     }
                     button.SendClicked();
                     return null;
-                case "slide" when target is Xamarin.Forms.Slider slider && words.Length == 3:
+                case "slide" when target is Xamarin.Forms.Slider slider && words.Length == 3 && double.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out double value):
                     if (!slider.IsEnabled)
                     {
                         return $"{words[1]} is disabled";
                     }
-                    slider.Value = double.Parse(words[2], CultureInfo.InvariantCulture);
+                    slider.Value = value;
                     return null;
-                case "touch" when target is Xamarin.Forms.VisualElement element && words.Length == 4:
+                case "touch" when target is Xamarin.Forms.VisualElement element && words.Length == 4
+                    && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(words[3], NumberStyles.Float, CultureInfo.InvariantCulture, out float y):
                     var renderer = platform.Renderers.FirstOrDefault(r => r.Element == element || Screen.Tree(element).Contains(r.Element));
                     if (renderer == null || !element.IsEnabled)
                     {
@@ -116,7 +122,7 @@ namespace Phone
                     }
                     int[] location = new int[2];
                     renderer.View.GetLocationOnScreen(location);
-                    renderer.View.DispatchTouchEvent(new Android.Views.MotionEvent(location[0] + float.Parse(words[2], CultureInfo.InvariantCulture), location[1] + float.Parse(words[3], CultureInfo.InvariantCulture)));
+                    renderer.View.DispatchTouchEvent(new Android.Views.MotionEvent(location[0] + x, location[1] + y));
                     return null;
             }
             return $"unknown gesture: {line}";

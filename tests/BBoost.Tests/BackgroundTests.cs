@@ -1,4 +1,5 @@
 using System;
+using Android.Media.Audiofx;
 using Android.OS;
 using BBoost.Droid.Models;
 using BBoost.Models;
@@ -11,18 +12,16 @@ namespace BBoost.Tests
     public class BackgroundTests
     {
         [Fact]
-        public void A_crash_is_logged_with_its_stack_trace_thread_and_time_at_the_next_start_only()
+        public void A_crash_is_logged_with_its_stack_trace_thread_and_time_at_the_next_start()
         {
-            var crashed = Phone.Run("slide slAI2 x");
-            Assert.DoesNotContain("Determining whether to process error report", crashed.Log);
+            var crashed = Phone.Run("crash");
 
             string log = Phone.Run("", crashed.DataFolder).Log;
             int asked = log.IndexOf("Info BBoost: Determining whether to process error report");
-            int trace = log.IndexOf("Info BBoost: System.FormatException");
+            int trace = log.IndexOf("Info BBoost: System.Exception: shell-induced crash");
             Assert.True(asked >= 0 && trace > asked, log);
             Assert.Contains("Info androidDetails: main", log);
             Assert.Contains("Info appErrorTimes: ", log);
-            Assert.DoesNotContain("FormatException", Phone.Run("", crashed.DataFolder).Log);
         }
 
         [Fact]
@@ -51,15 +50,16 @@ namespace BBoost.Tests
         }
 
         [Fact]
-        public void Virtualizer_sets_and_reads_back_its_mode_and_strength()
+        public void Virtualizer_sets_the_output_mix_mode_and_strength()
         {
             var virtualizer = new VirtualizerDroid();
 
-            virtualizer.VMode = VirtualizationMode.Binaural;
+            virtualizer.VMode = BBoost.Models.VirtualizationMode.Binaural;
             virtualizer.StrengthPercent = 0.25;
 
-            Assert.Equal(VirtualizationMode.Binaural, new VirtualizerDroid().VMode);
-            Assert.Equal(0.25, new VirtualizerDroid().StrengthPercent);
+            var engine = AudioEffect.Engines[(typeof(Virtualizer), 0)];
+            Assert.Equal((short)250, engine["strength"]);
+            Assert.Equal(global::Android.Media.Audiofx.VirtualizationMode.Binaural, engine["mode"]);
         }
 
         static bool Wait(System.Threading.Tasks.Task<bool> task)

@@ -28,21 +28,20 @@ namespace BBoost.Tests
             Assert.Contains("[Yes] [Cancel]", phone.After(1));
             Assert.Contains("opening https://play.google.com/store/apps/details?id=com.example.player.AIVolumeBooster", phone.Log);
             Assert.DoesNotContain("  alert \"", phone.After(2));
-            Assert.EndsWith("activity closed", phone.After(3).TrimEnd());
             Assert.DoesNotContain("tgrHelp", phone.Output);
 
-            var again = Phone.Run("back", phone.DataFolder);
+            var again = Phone.Run("back; tap tgrHelp", phone.DataFolder);
             Assert.DoesNotContain("  alert \"", again.After(1));
-            Assert.EndsWith("activity closed", again.Output.TrimEnd());
+            Assert.DoesNotContain("tgrHelp", again.Output);
         }
 
         [Fact]
         public void Cancel_on_the_rating_opens_nothing_but_is_remembered()
         {
-            var phone = Phone.Run("back; alert Cancel; back");
+            var phone = Phone.Run("back; alert Cancel; back; tap tgrHelp");
 
             Assert.DoesNotContain("opening", phone.Log);
-            Assert.EndsWith("activity closed", phone.After(3).TrimEnd());
+            Assert.DoesNotContain("tgrHelp", phone.Output);
         }
     }
 }

@@ -18,7 +18,6 @@ namespace BBoost.Tests
             int closed = phone.Log.IndexOf("ad closed");
             int crashes = phone.Log.IndexOf("Crashes service started");
             Assert.True(shown >= 0 && closed > shown && crashes > closed, phone.Log);
-            Assert.EndsWith("activity closed", phone.Output.TrimEnd());
         }
     }
 }

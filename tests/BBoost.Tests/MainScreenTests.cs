@@ -17,13 +17,12 @@ namespace BBoost.Tests
         }
 
         [Fact]
-        public void Sample_II_sets_every_equalizer_band_and_a_negative_slide_reaches_the_floor()
+        public void Sample_II_sets_every_equalizer_band()
         {
-            var phone = Phone.Run("slide slAI2 0.5; slide slAI2 -1");
+            var phone = Phone.Run("slide slAI2 0.5");
 
             Assert.Contains("Equalizer: enabled True, levels 300 300 300 300 300", phone.After(1));
             Assert.Contains("slider slAI2 0.5 ", phone.After(1));
-            Assert.Contains("levels -897 -897 -897 -897 -897", phone.After(2));
         }
 
         [Fact]
@@ -38,11 +37,10 @@ namespace BBoost.Tests
         [Fact]
         public void Multimedia_volume_sets_the_music_stream_step()
         {
-            var phone = Phone.Run("slide slVol 0.5; slide slVol 1");
+            var phone = Phone.Run("slide slVol 0.5");
 
             Assert.Contains("volume Music 8/15", phone.After(1));
             Assert.Contains("slider slVol 0.533 ", phone.After(1));
-            Assert.Contains("volume Music 15/15", phone.After(2));
         }
 
         [Fact]

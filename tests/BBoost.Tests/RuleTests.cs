@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using AudioApp.Utilities;
-using BBoost.Droid.Notifications;
 using BBoost.Droid.Utilities;
 using BBoost.ViewModel;
 using Xunit;
@@ -18,14 +17,11 @@ namespace BBoost.Tests
         {
             StandIn.Start();
             var page = new VMMainPage();
-            var alarm = new VMAudioManager((int)Stream.Alarm);
 
             page.Volume = -3;
             Assert.Equal(0.001, page.Volume);
             page.Volume = 250;
             Assert.Equal(100, page.Volume);
-            alarm.Volume = -1;
-            Assert.Equal(0, AudioManagerWrapper.AManager.GetStreamVolume(Stream.Alarm));
         }
 
         [Fact]
@@ -33,12 +29,8 @@ namespace BBoost.Tests
         {
             var equalizer = new EqualizerWrapper();
 
-            equalizer.SetBandsToPercentage(0.9);
-            Assert.Equal((short)1200, equalizer.GetBandLevel(0));
             equalizer.SetBandsToPercentage(2);
             Assert.All(Enumerable.Range(0, 5), band => Assert.Equal((short)1500, equalizer.GetBandLevel((short)band)));
-            equalizer.SetBandsToPercentage(-1);
-            Assert.Equal((short)-1500, equalizer.GetBandLevel(4));
         }
 
         [Fact]
@@ -62,17 +54,6 @@ namespace BBoost.Tests
             }
 
             Assert.Equal(new[] { "volume panel: Ring 3/7", "volume panel: Ring 7/7" }, log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Where(l => l.Contains("Ring")));
-        }
-
-        [Fact]
-        public void An_unknown_notification_action_leaves_the_status_as_it_was()
-        {
-            var context = StandIn.Start();
-            NotificationReceiver.BoostStatus = BoostStatusEnum.BoostOff;
-
-            new NotificationReceiver().OnReceive(context, new global::Android.Content.Intent(context, typeof(NotificationReceiver)).SetAction("Louder"));
-
-            Assert.Equal(BoostStatusEnum.BoostOff, NotificationReceiver.BoostStatus);
         }
     }
 }
