@@ -1,7 +1,8 @@
 // Stand-in for Xamarin.Forms' Android platform (Xamarin.Forms.Forms and
 // Xamarin.Forms.Platform.Android): the platform services on the main-thread queue, the app's
-// registered renderers created for their elements and placed on the screen, modal pages, alerts
-// that wait for the user, the Back key, and Application.Properties kept in the app's data folder.
+// registered renderers created for their elements and placed on the screen (their elements may
+// change on the main thread alone), modal pages, alerts that wait for the user, the Back key, and
+// Application.Properties kept in the app's data folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -370,6 +371,15 @@ namespace Xamarin.Forms.Platform.Android
                 renderer.SetElement(element);
                 renderers.Add(renderer);
                 element.SizeChanged += (sender, e) => Place(renderer);
+                // The renderer updates its native view on each change, which Android allows on the
+                // main thread alone.
+                element.PropertyChanged += (sender, e) =>
+                {
+                    if (!Looper.MainLooper.IsCurrentThread)
+                    {
+                        throw new InvalidOperationException("Only the original thread that created a view hierarchy can touch its views.");
+                    }
+                };
                 Place(renderer);
             }
         }

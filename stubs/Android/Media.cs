@@ -169,7 +169,18 @@ namespace Android.Media.Audiofx
 
         public bool Enabled => Get<bool>("enabled");
 
-        public bool HasControl => controllers[key] == this;
+        public bool HasControl => controllers.TryGetValue(key, out AudioEffect controller) && controller == this;
+
+        /// <summary>
+        /// Frees the handle: it loses control, while the engine keeps its settings for the others.
+        /// </summary>
+        public void Release()
+        {
+            if (HasControl)
+            {
+                controllers.Remove(key);
+            }
+        }
 
         public AudioEffectStatus SetEnabled(bool enabled)
         {

@@ -83,7 +83,6 @@ namespace Android.OS
     public enum BuildVersionCodes
     {
         JellyBean = 16,
-        Kitkat = 19,
         Lollipop = 21,
         N = 24,
         O = 26,

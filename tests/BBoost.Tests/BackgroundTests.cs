@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Android.Media.Audiofx;
 using Android.OS;
 using BBoost.Droid.Models;
@@ -34,16 +35,21 @@ namespace BBoost.Tests
             listener.RewardedEvent += (sender, e) => rewards++;
             var manager = new RewardedVideoManager(context, "ca-app-pub-0000000000000000~0000000000", "ca-app-pub-0000000000000000/0000000000", listener);
 
-            manager.LoadAd();
-            Assert.True(Wait(manager.ShowAdAsync()));
+            manager.LoadAdInNewThread();
             Looper.MainLooper.RunUntilIdle();
+            Thread.Sleep(1500);
             Assert.True(manager.ShowAd());
+            Assert.True(Wait(manager.ShowAdAsync()));
             Looper.MainLooper.RunUntilIdle();
             Assert.Equal(2, rewards);
 
-            var failing = new RewardedVideoManager(context, "ca-app-pub-0000000000000000~0000000000", "unit", new RewardedVideoAdListener(context));
+            var failed = new RewardedVideoAdListener(context);
+            var failing = new RewardedVideoManager(context, "ca-app-pub-0000000000000000~0000000000", "unit", failed);
             failing.LoadAd();
             Assert.False(Wait(failing.ShowAdAsync()));
+            var retry = new RewardedVideoManager(context, "ca-app-pub-0000000000000000~0000000000", "ca-app-pub-0000000000000000/0000000000", failed);
+            retry.LoadAd();
+            Assert.True(Wait(retry.ShowAdAsync()));
 
             Assert.Throws<ArgumentException>(() => new RewardedVideoManager(context, "app", " ", listener));
             Assert.Throws<ArgumentException>(() => new RewardedVideoManager(context, "", "unit", listener));

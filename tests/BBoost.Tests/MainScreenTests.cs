@@ -37,10 +37,11 @@ namespace BBoost.Tests
         [Fact]
         public void Multimedia_volume_sets_the_music_stream_step()
         {
-            var phone = Phone.Run("slide slVol 0.5");
+            var phone = Phone.Run("slide slVol 0.5; slide slVol 0.8; slide slVol 0.4; slide slVol 0.8");
 
             Assert.Contains("volume Music 8/15", phone.After(1));
             Assert.Contains("slider slVol 0.533 ", phone.After(1));
+            Assert.Contains("volume Music 12/15", phone.After(4));
         }
 
         [Fact]

@@ -35,8 +35,15 @@ namespace BBoost
                     Crashes.TrackError(ex);
                     await DisplayAlert("We are really sorry.", "We have tried all the options, but your device does not cover the minimum requirements to work with our application.", "OK");
                     // Runs after the alert is dismissed and pops the modal a second time; if this
-                    // call throws too, nothing inside the handler catches it.
-                    await Navigation.PopModalAsync();
+                    // call throws too, the error is only reported.
+                    try
+                    {
+                        await Navigation.PopModalAsync();
+                    }
+                    catch (Exception ex2)
+                    {
+                        Crashes.TrackError(ex2);
+                    }
                 }
             };
             // Loads from an embedded resource, so the string must match the assembly's default

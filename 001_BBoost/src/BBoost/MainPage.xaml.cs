@@ -122,9 +122,9 @@ namespace BBoost
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // Runs off the UI thread, so the null checks guard the repeated calls that OnAppearing
-            // brings; the interstitial is static and is shared by every MainPage instance.
-            _ = Task.Run(async () => { await LoadAudioManager(); });
+            // Runs on the UI thread, which the binding contexts need; the null checks guard the
+            // repeated calls that OnAppearing brings; the interstitial is shared by every MainPage.
+            Device.BeginInvokeOnMainThread(async () => { await LoadAudioManager(); });
         }
 
         private async Task LoadAudioManager()

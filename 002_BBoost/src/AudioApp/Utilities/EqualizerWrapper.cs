@@ -110,8 +110,8 @@ namespace AudioApp.Utilities
 				var valueRange = Math.Abs(range[0]) + Math.Abs(range[1]);
 				var offsetPercentage = percentage - FIFTY_PERCENTS;
 				// With span 3000, percentage 0.75 gives (0.75-0.5)*3000 = 750 millibels; 0.5 gives
-				// 0.
-				var minLevel = (short)(valueRange * offsetPercentage);
+				// 0. It stays a double until it is clamped, so a high percentage cannot overflow.
+				var minLevel = valueRange * offsetPercentage;
 
 				// Keeps the level inside the device range, since higher percentages overshoot it.
 				if (minLevel < range[0]) minLevel = range[0];
@@ -121,7 +121,7 @@ namespace AudioApp.Utilities
 				// shaping it.
 				for (short i = 0; i < BandsCount; i++)
 				{
-					SetBandLevel(i, minLevel);
+					SetBandLevel(i, (short)minLevel);
 				}
 			}
 			catch(Exception ex)

@@ -65,9 +65,9 @@ namespace BBoost.Android
 
 			var xDistance = xTouch - center.X;
 			var yDistance = yTouch - center.Y;
-			// A zero vertical distance is treated as 90 degrees, avoiding division by zero in
-			// Atan.
-			var angle = (yDistance == 0 ? Math.PI / 2 : Math.Atan(xDistance / yDistance)) * (180 / Math.PI);
+			// A zero vertical distance is treated as -90 degrees right of the center and 90
+			// elsewhere, avoiding division by zero in Atan.
+			var angle = (yDistance == 0 ? (xDistance > 0 ? -1 : 1) * Math.PI / 2 : Math.Atan(xDistance / yDistance)) * (180 / Math.PI);
 			// Folds Atan's -90..90 into a full circle, e.g. touch straight above center (x 0, y
 			// -100) gives 90 - 0 = 90.
 			angle = yDistance > 0 ? 270 - angle : 90 - angle;

@@ -35,10 +35,11 @@ namespace BBoost.Droid
         AdmobInterstitial interstitial;
 
         /// <summary>
-        /// Static, so it persists across activity instances; the app page is only loaded once the
-        /// advert finishes.
+        /// Static, so it persists across activity instances; the app page is loaded once the
+        /// advert finishes, or after five seconds at the latest.
         /// </summary>
         public static bool bAppMustLoad = false;
+        bool bAppLoaded = false;
 
         public static string APP_VERSION = global::Android.App.Application.Context?.PackageManager?.GetPackageInfo(global::Android.App.Application.Context?.PackageName, 0)?.VersionName?.ToString();
         protected override void OnCreate(Bundle bundle)
@@ -51,8 +52,8 @@ namespace BBoost.Droid
 
                 interstitial = new AdmobInterstitial();
                 interstitial.Build("ca-app-pub-0000000000000000/0000000000");
-                // The main page is loaded from this callback, so if the advert never completes the
-                // screen stays on the splash theme.
+                // The main page is loaded from this callback, or after five seconds if the advert
+                // has not completed by then.
                 interstitial.RewardCompleted += Interstitial_RewardCompleted;
 
                 BBoost.Droid.Models.PlayAlarmDroid.ApplicationContext = ApplicationContext;
@@ -118,6 +119,8 @@ namespace BBoost.Droid
                 // activity loads it directly.
                 if (bAppMustLoad)
                     LoadApplication(new App());
+                else
+                    Device.StartTimer(TimeSpan.FromSeconds(5), () => { Interstitial_RewardCompleted(this, EventArgs.Empty); return false; });
 
             }
             catch (Exception ex)
@@ -129,8 +132,11 @@ namespace BBoost.Droid
 
         private void Interstitial_RewardCompleted(object sender, EventArgs e)
         {
-            // Marks the app as loadable, so an activity created again skips the advert wait.
-            bAppMustLoad = true;
+            // Marks the app as loadable, so an activity created again skips the advert wait; the
+            // advert or the timer, whichever comes second, finds this activity loaded.
+            if (bAppLoaded)
+                return;
+            bAppLoaded = bAppMustLoad = true;
             LoadApplication(new App());
 
             SetTheme(Resource.Style.MainTheme);

@@ -97,9 +97,8 @@ namespace BBoost.Droid.Notifications
             else
             {
                 _builder = new AndroidX.Core.App.NotificationCompat.Builder(_context);
-                // On KitKat no small icon is set.
-                if (Build.VERSION.SdkInt != BuildVersionCodes.Kitkat)
-                    _builder.SetSmallIcon(Resource.Drawable.ico_stextk);
+                // Without a small icon the system does not show the notification.
+                _builder.SetSmallIcon(Resource.Drawable.ico_stextk);
                 if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBean)
                     _builder.SetPriority((int)NotificationPriority.High);
             }

@@ -67,11 +67,15 @@ namespace BBoost.Droid.Utilities
                 }
                 catch
                 {
-                    // Only the enhancer is rebuilt here. The new target gain is not sent to it in
-                    // this call. Failing to rebuild suspends the wrapper for good.
+                    // The enhancer is released and rebuilt as it was enabled, and the new target gain
+                    // is sent to it. Failing to rebuild suspends the wrapper for good.
                     try
                     {
+                        bool enabled = enhancer.Enabled;
+                        enhancer.Release();
                         enhancer = new LoudnessEnhancer(0);
+                        enhancer.SetEnabled(enabled);
+                        enhancer.SetTargetGain(newVal);
                     }
                     catch
                     {

@@ -11,7 +11,7 @@ namespace CrashAndAnalyticsTestApp.Droid.Utilities
     /// </summary>
     internal interface IRewardedVideoAdListenerEnhanced : IRewardedVideoAdListener
     {
-        bool HasRewardedVideoFailedToLoad { get; }
+        bool HasRewardedVideoFailedToLoad { get; set; }
         bool IsRewardedVideoLoaded { get; }
 
         event EventHandler<RewardEventArgs> RewardedEvent;
@@ -23,10 +23,9 @@ namespace CrashAndAnalyticsTestApp.Droid.Utilities
         private readonly Context Context;
         public bool IsRewardedVideoLoaded { get; private set; }
         /// <summary>
-        /// Set once and never reset here, so after one failed load later waits report failure at
-        /// once.
+        /// Set by a failed load; the manager resets it when it starts the next load.
         /// </summary>
-        public bool HasRewardedVideoFailedToLoad { get; private set; }
+        public bool HasRewardedVideoFailedToLoad { get; set; }
         public event EventHandler<RewardEventArgs> RewardedEvent;
         public event EventHandler<EventArgs> RewardedVideoAdClosedEvent;
 
@@ -46,8 +45,7 @@ namespace CrashAndAnalyticsTestApp.Droid.Utilities
 
         public void OnRewardedVideoAdLoaded()
         {
-            // Never cleared, so after the first load this stays true even once the ad has been
-            // shown.
+            // Cleared once the ad has been shown, until the next load.
             IsRewardedVideoLoaded = true;
         }
 
@@ -69,7 +67,7 @@ namespace CrashAndAnalyticsTestApp.Droid.Utilities
 
         public void OnRewardedVideoAdOpened()
         {
-
+            IsRewardedVideoLoaded = false;
         }
 
         public void OnRewardedVideoStarted()

@@ -44,6 +44,7 @@ namespace CrashAndAnalyticsTestApp.Droid.Utilities
         /// </summary>
         public void LoadAdInNewThread()
         {
+            _isRewardedVideoReadyToShow = false;
             LoadAd();
             // The flag is written when polling ends, so ShowAd keeps returning false until the
             // load settles.
@@ -67,6 +68,7 @@ namespace CrashAndAnalyticsTestApp.Droid.Utilities
         {
             try
             {
+                ((IRewardedVideoAdListenerEnhanced)_rewardedVideoAdListener).HasRewardedVideoFailedToLoad = false;
                 _rewardedVideoAd.LoadAd(_adUnitId, new AdRequest.Builder().Build());
             }
             catch
