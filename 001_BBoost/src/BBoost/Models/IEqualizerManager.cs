@@ -13,6 +13,6 @@ namespace BBoost.Models
         /// <summary>
         /// Getter to get the current preset
         /// </summary>
-        short? CurrentPresent { get; }
+        short? CurrentPreset { get; }
     }
 }

@@ -17,10 +17,10 @@ namespace BBoost.Tools
         public object ConvertBack(object value, Type targetType,
             object parameter, CultureInfo culture)
         {
-            var value2 = (double)value;
+            var angle = (double)value;
             // Angles below 3 degrees snap to 0; otherwise the angle is divided by 272, so 136
             // gives back 0.5.
-            return value2 < 3 ? 0 : value2 / 272;
+            return angle < 3 ? 0 : angle / 272;
         }
     }
 

@@ -8,12 +8,12 @@ namespace BBoost.ViewModel
     {
         IEqualizerManager equalizerManager;
         public short FirstPreset;
-        short currentPresent;
+        short currentPreset;
         public VMEqualizer()
         {
             equalizerManager = DependencyService.Get<IEqualizerManager>(DependencyFetchTarget.GlobalInstance);
             // The preset that was active at startup is kept, or 0 when no manager is available.
-            FirstPreset = currentPresent = equalizerManager?.CurrentPresent ?? 0;
+            FirstPreset = currentPreset = equalizerManager?.CurrentPreset ?? 0;
         }
 
         double percent;

@@ -291,8 +291,8 @@ namespace BBoost.ViewModel
         double AIForwardFourierTransform()
         {
             // The work runs on about 4 in 20 calls, and only when CanDoFT is set.
-            int num = rnd.Next(20);
-            if (CanDoFT && num < 4)
+            int roll = rnd.Next(20);
+            if (CanDoFT && roll < 4)
             {
                 try
                 {

@@ -18,9 +18,9 @@ namespace AudioApp.Utilities
 
 		public short? BandsCount => _equalizer?.NumberOfBands;
 
-		public short? PresentsCount => _equalizer?.NumberOfPresets;
+		public short? PresetsCount => _equalizer?.NumberOfPresets;
 
-		public short? CurrentPresent => _equalizer?.CurrentPreset;
+		public short? CurrentPreset => _equalizer?.CurrentPreset;
 
 		public bool? IsEnabled => _equalizer?.Enabled;
 
@@ -82,14 +82,14 @@ namespace AudioApp.Utilities
 			return _equalizer?.GetCenterFreq(band);
 		}
 
-		public string GetPresentName(short present)
+		public string GetPresetName(short preset)
 		{
-			return _equalizer?.GetPresetName(present);
+			return _equalizer?.GetPresetName(preset);
 		}
 
-		public void UsePresent(short present)
+		public void UsePreset(short preset)
 		{
-			_equalizer?.UsePreset(present);
+			_equalizer?.UsePreset(preset);
 		}
 
 		public const double FIFTY_PERCENTS = 0.5;
@@ -111,17 +111,17 @@ namespace AudioApp.Utilities
 				var offsetPercentage = percentage - FIFTY_PERCENTS;
 				// With span 3000, percentage 0.75 gives (0.75-0.5)*3000 = 750 millibels; 0.5 gives
 				// 0. It stays a double until it is clamped, so a high percentage cannot overflow.
-				var minLevel = valueRange * offsetPercentage;
+				var bandLevel = valueRange * offsetPercentage;
 
 				// Keeps the level inside the device range, since higher percentages overshoot it.
-				if (minLevel < range[0]) minLevel = range[0];
-				else if (minLevel > range[1]) minLevel = range[1];
+				if (bandLevel < range[0]) bandLevel = range[0];
+				else if (bandLevel > range[1]) bandLevel = range[1];
 
 				// Every band gets the same level, so this shifts overall loudness rather than
 				// shaping it.
 				for (short i = 0; i < BandsCount; i++)
 				{
-					SetBandLevel(i, (short)minLevel);
+					SetBandLevel(i, (short)bandLevel);
 				}
 			}
 			catch(Exception ex)

@@ -16,20 +16,20 @@ namespace BBoost.Droid.Models
 
         public short? BandsCount => wrapper.BandsCount;
 
-        public short? PresentsCount => wrapper.PresentsCount;
+        public short? PresetsCount => wrapper.PresetsCount;
 
-        public short? CurrentPresent
+        public short? CurrentPreset
         {
-            get { return wrapper.CurrentPresent; }
+            get { return wrapper.CurrentPreset; }
 
             // Convert.ToInt16 turns null into 0, so null selects preset 0.
-            set { wrapper.UsePresent(Convert.ToInt16(value)); }
+            set { wrapper.UsePreset(Convert.ToInt16(value)); }
         }
 
         /// <summary>
         /// With no current preset, this gives the name of preset 0.
         /// </summary>
-        public string CurrentPresentName => wrapper.GetPresentName(wrapper.CurrentPresent.GetValueOrDefault());
+        public string CurrentPresetName => wrapper.GetPresetName(wrapper.CurrentPreset.GetValueOrDefault());
 
         public bool? Enabled
         {

@@ -64,10 +64,10 @@ namespace BBoost.Droid.Notifications
             // existing matching intent rather than creating a new one.
             Intent mainIntent = new Intent(_context, typeof(MainActivity));
 
-            AndroidX.Core.App.TaskStackBuilder resultPendingIntent = AndroidX.Core.App.TaskStackBuilder.Create(_context);
-            resultPendingIntent.AddParentStack(Java.Lang.Class.FromType(typeof(MainActivity)));
-            resultPendingIntent.AddNextIntent(mainIntent);
-            PendingIntent pendingIntentMain = resultPendingIntent.GetPendingIntent(0, (int)PendingIntentFlags.UpdateCurrent);
+            AndroidX.Core.App.TaskStackBuilder stackBuilder = AndroidX.Core.App.TaskStackBuilder.Create(_context);
+            stackBuilder.AddParentStack(Java.Lang.Class.FromType(typeof(MainActivity)));
+            stackBuilder.AddNextIntent(mainIntent);
+            PendingIntent pendingIntentMain = stackBuilder.GetPendingIntent(0, (int)PendingIntentFlags.UpdateCurrent);
             // This has to come first, because _builder is created there.
             GenerateNotificationBuilder();
 
@@ -114,9 +114,9 @@ namespace BBoost.Droid.Notifications
         {
             // The action strings are the button labels and also what NotificationReceiver matches
             // on. Changing a constant changes both sides.
-            PendingIntent pendingIntentForSoundOFF = GeneratePedingIntentsForActions(SoundOFF, 1);
-            PendingIntent pendingIntentForBoostOFF = GeneratePedingIntentsForActions(BoostOFF, 2);
-            PendingIntent pendingIntentForBoostON = GeneratePedingIntentsForActions(BoostON, 3);
+            PendingIntent pendingIntentForSoundOFF = GeneratePendingIntentsForActions(SoundOFF, 1);
+            PendingIntent pendingIntentForBoostOFF = GeneratePendingIntentsForActions(BoostOFF, 2);
+            PendingIntent pendingIntentForBoostON = GeneratePendingIntentsForActions(BoostON, 3);
             if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
                 _builder.AddAction(Resource.Drawable.ic_notifications_active_black_24dp, SoundOFF, pendingIntentForSoundOFF)
@@ -138,7 +138,7 @@ namespace BBoost.Droid.Notifications
         /// their actions differ. CancelCurrent replaces an earlier PendingIntent that has the same
         /// action.
         /// </summary>
-        private PendingIntent GeneratePedingIntentsForActions(string actionName, int answerNumber)
+        private PendingIntent GeneratePendingIntentsForActions(string actionName, int answerNumber)
         {
             Intent changedBoostStatus = new Intent(_context, typeof(NotificationReceiver));
             changedBoostStatus.SetAction(actionName);

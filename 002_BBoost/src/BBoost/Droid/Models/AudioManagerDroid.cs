@@ -2,10 +2,10 @@ using Android.Media;
 using BBoost.Droid.Utilities;
 using BBoost.Models;
 
-[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.AutioManagerDroid))]
+[assembly: Xamarin.Forms.Dependency(typeof(BBoost.Droid.Models.AudioManagerDroid))]
 namespace BBoost.Droid.Models
 {
-	public class AutioManagerDroid : IAudioManager
+	public class AudioManagerDroid : IAudioManager
 	{
 		AudioManagerWrapper wrapper;
 		/// <summary>
@@ -26,11 +26,11 @@ namespace BBoost.Droid.Models
 		/// <summary>
 		/// Defaults to the media (music) stream.
 		/// </summary>
-		public AutioManagerDroid() : this(Stream.Music)
+		public AudioManagerDroid() : this(Stream.Music)
 		{
 
 		}
-		public AutioManagerDroid(Stream stream)
+		public AudioManagerDroid(Stream stream)
 		{
 			wrapper = new AudioManagerWrapper(stream);
 		}
