@@ -109,9 +109,8 @@ namespace BBoost.MyControls
         /// <param name="e">GestureTouchEventArgs</param>
         private void GFrame_Touch(object sender, EventArgs e)
         {
-            if (e is GestureTouchEventArgs)
+            if (e is GestureTouchEventArgs gt)
             {
-                GestureTouchEventArgs gt = e as GestureTouchEventArgs;
 
                 // To push it 48 degree down
                 double angl = gt.Angle + 48;

@@ -47,7 +47,7 @@ namespace BBoost.ViewModel
                     value = 100;
                 }
 
-                if (SetProperty(ref volume, (double)value))
+                if (SetProperty(ref volume, value))
                 {
                     if (manager != null)
                     {

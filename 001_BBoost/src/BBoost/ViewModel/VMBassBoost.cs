@@ -36,7 +36,7 @@ namespace BBoost.ViewModel
                     {
                         // Only the 0.001 floor counts as off; anything above it enables bass
                         // boost.
-                        bbManager.Enabled = value > 0.001 ? true : false;
+                        bbManager.Enabled = value > 0.001;
                         bbManager.BBPercentage = value;
                     }
                 }

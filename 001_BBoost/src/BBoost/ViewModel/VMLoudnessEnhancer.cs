@@ -26,7 +26,7 @@ namespace BBoost.ViewModel
                     {
                         // The enhancer stays disabled at the 0.001 floor and is enabled for any
                         // higher gain.
-                        loudnessEnhancerManager.Enabled = gain > 0.001 ? true : false;
+                        loudnessEnhancerManager.Enabled = gain > 0.001;
                         loudnessEnhancerManager.Gain = gain;
                         // AbsGain is raised only when a manager exists, so without one no change
                         // is reported.

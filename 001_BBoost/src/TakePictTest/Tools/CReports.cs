@@ -26,7 +26,7 @@ namespace TakePictTest.Tools
         {
             // Set before Start so the startup messages are logged at verbose level too.
             AppCenter.LogLevel = Microsoft.AppCenter.LogLevel.Verbose;
-            AppCenter.Start((AndroidKey), typeof(Analytics), typeof(Crashes));
+            AppCenter.Start(AndroidKey, typeof(Analytics), typeof(Crashes));
             HandleCrashes();
         }
         private void HandleCrashes()
@@ -53,7 +53,7 @@ namespace TakePictTest.Tools
             {
                 var appErrorTimes = report.AppErrorTime.ToString();
                 // AndroidDetails is read without a null check.
-                var androidDetails = (report.AndroidDetails.ThreadName).ToString();
+                var androidDetails = report.AndroidDetails.ThreadName.ToString();
                 var shortReport = report.StackTrace;
 
                 // Only the stack trace is checked for null before logging.

@@ -84,14 +84,13 @@ namespace BBoost.Android
 
 		protected override void OnSizeChanged(int w, int h, int oldw, int oldh)
 		{
-			int height = h;
 			int[] location = new int[2];
 			GetLocationOnScreen(location);
 
 
 			frameRect = new Rectangle(location[0], location[1], w, h);
 			// Center is in frame-local pixels, matching the local touch values.
-			center = new Point(w / 2, height / 2);
+			center = new Point(w / 2, h / 2);
             base.OnSizeChanged(w, h, oldw, oldh);
 		}
 

@@ -41,7 +41,7 @@ namespace BBoost.Droid
         public static bool bAppMustLoad = false;
         bool bAppLoaded = false;
 
-        public static string APP_VERSION = global::Android.App.Application.Context?.PackageManager?.GetPackageInfo(global::Android.App.Application.Context?.PackageName, 0)?.VersionName?.ToString();
+        public static string APP_VERSION = global::Android.App.Application.Context?.PackageManager?.GetPackageInfo(global::Android.App.Application.Context?.PackageName, 0)?.VersionName;
         protected override void OnCreate(Bundle bundle)
         {
             try

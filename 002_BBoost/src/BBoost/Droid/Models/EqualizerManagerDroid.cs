@@ -52,7 +52,7 @@ namespace BBoost.Droid.Models
             set
             {
                 // Null reapplies the cached value instead of clearing it.
-                var position = value.HasValue ? Convert.ToDouble(value) : allBandsValue;
+                var position = value ?? allBandsValue;
 
                 SetAllBands(position);
             }

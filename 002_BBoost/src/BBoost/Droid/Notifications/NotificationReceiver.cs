@@ -23,7 +23,6 @@ namespace BBoost.Droid.Notifications
         {
             try
             {
-                var extras = intent.Extras;
                 String action = intent.Action;
                 if (action == NotificationManagement.SoundOFF)
                 {

@@ -28,8 +28,7 @@ namespace BBoost.Droid.Renderers
             if (e.NewElement != null)
             {
 
-                var d = ContextCompat.GetDrawable(Context, Resource.Drawable.sl_2);
-                (this.Control as global::Android.Widget.ProgressBar).ProgressDrawable = d;
+                this.Control.ProgressDrawable = ContextCompat.GetDrawable(Context, Resource.Drawable.sl_2);
                 
 
                 this.Control.SetThumb(ResourceManager.GetDrawable(Context, "Btn1.png"));
@@ -49,8 +48,7 @@ namespace BBoost.Droid.Renderers
         /// </summary>
         public static int PixelsToDp(Context context, float pixelValue)
         {
-            var dp = (int)((pixelValue) / context.Resources.DisplayMetrics.Density);
-            return dp;
+            return (int)(pixelValue / context.Resources.DisplayMetrics.Density);
         }
     }
 }

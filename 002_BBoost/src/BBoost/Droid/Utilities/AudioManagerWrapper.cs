@@ -33,7 +33,7 @@ namespace BBoost.Droid.Utilities
         {
             get
             {
-                return (double)StreamVolume / (double)MaxVolume;
+                return (double)StreamVolume / MaxVolume;
             }
             set
             {

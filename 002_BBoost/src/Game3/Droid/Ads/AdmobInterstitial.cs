@@ -92,7 +92,7 @@ namespace Game3.Droid.Ads
             get
             {
                 // A missing ad counts as loaded, so callers never wait on it.
-                return (bHasError ? true : ad?.IsLoaded ?? true);
+                return bHasError || (ad?.IsLoaded ?? true);
             }
         }
 
